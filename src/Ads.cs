@@ -253,7 +253,7 @@ public class Ads : MonoBehaviour {
                 ShowAdMob();
                 break;
             case AdsType.Chartboost:
-                ShowAdMob();
+                ShowChartBoostAds();
                 break;
             case AdsType.Vungle:
                 ShowAdMob();

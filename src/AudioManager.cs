@@ -28,7 +28,7 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 	public void PlayerCheer(){
-		player.PlayOneShot(clipKick);
+		player.PlayOneShot(cheer);
 	}
 	public void PlayScore(){
 		if(!scorePlayer.isPlaying){

@@ -105,7 +105,7 @@ public class WinBallsCollection : MonoBehaviour
 		WinReward.instance.gameObject.SetActive(false);
 		IndexChangedEvent += WinBallsCollection_IndexChangedEvent;
 		hss = transform.GetChild(0).GetComponent<HorizontalScrollSnap>();
-		itemDX = 1/9.0f;
+		itemDX = 1/8.0f;
 		
 		BallInfo ball = ballInfos[0];
 		txtName.text = ball._name;

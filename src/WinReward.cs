@@ -51,6 +51,7 @@ public class WinReward : MonoBehaviour
 	}
 
 	public void btWatch_clicked(){
+		Ads.instance.ShowRewardedAd(HandleShowResult);
 	}
 
 	void HandleShowResult (ShowResult result) {
