@@ -51,7 +51,7 @@ namespace UnityEngine {
 				Collider2D own = body.GetComponent<Collider2D>();
 				if (own == null) continue;
 				foreach (Collider2D other in Colliders()) {
-					if (other == own || body.gameObject.destroyed) continue;
+					if (other == own) continue;
 					float ox = (own.size.x + other.size.x) / 2 - System.Math.Abs(t.position.x - other.transform.position.x);
 					float oy = (own.size.y + other.size.y) / 2 - System.Math.Abs(t.position.y - other.transform.position.y);
 					if (ox <= 0 || oy <= 0) {
