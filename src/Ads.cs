@@ -454,6 +454,7 @@ public class Ads : MonoBehaviour {
 	}
 
 	IEnumerator _DelayShowCrossPromotionAds() {
+		countTryCrossPromotion = 0;
 		while (!Chartboost.hasInterstitial (CBLocation.Default)) {
 
 			countTryCrossPromotion++;

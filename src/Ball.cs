@@ -12,7 +12,7 @@ public class Ball : MonoBehaviour {
 		SetInfo();
 	}
 	
-	void FixedUpdate(){
+	void Update(){
 		if(Input.GetMouseButtonDown(0)){
 			Vector2 mousePos = 
 				Camera.main.ScreenToWorldPoint(Input.mousePosition);

@@ -31,7 +31,7 @@ public class FacebookHelper : MonoBehaviour {
 
     /// <summary>
     /// The first instance becomes the shared one and survives scene loads. Later copies are
-    /// destroyed. Destroy takes effect after this frame, so the lines below still run on a copy.
+    /// destroyed and go no further.
     /// </summary>
     void Awake() {
         if (instance == null) {
@@ -40,6 +40,7 @@ public class FacebookHelper : MonoBehaviour {
         }
         else if (instance != this) {
             Destroy(gameObject);
+            return;
         }
 
         Init(InitCallback, OnHideUnity);
@@ -333,6 +334,7 @@ public class FacebookHelper : MonoBehaviour {
         tex.Apply();
 
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
         wwwForm.AddField("message", _screenshotMsg);
@@ -346,9 +348,8 @@ public class FacebookHelper : MonoBehaviour {
                     return;
                 }
 
-                // Here only a null Error counts as success. The login callbacks above also treat
-                // an empty string as no error.
-                if (result.Error != null) {
+                // Some platforms return the empty string instead of null.
+                if (!string.IsNullOrEmpty(result.Error)) {
                   
                     Debug.Log("Upload screenshot to Facebook failed");
                 }
@@ -383,7 +384,7 @@ public class FacebookHelper : MonoBehaviour {
                     return;
                 }
 
-                if (result.Error != null) {
+                if (!string.IsNullOrEmpty(result.Error)) {
                 
                     Debug.Log("InviteFriends failed");
                 }
@@ -414,7 +415,7 @@ public class FacebookHelper : MonoBehaviour {
                     return;
                 }
 
-                if (result.Error != null) {
+                if (!string.IsNullOrEmpty(result.Error)) {
                     Debug.Log("ShareWithFriends failed");
                 }
                 else if (result.Cancelled) {
@@ -444,7 +445,7 @@ public class FacebookHelper : MonoBehaviour {
                     return;
                 }
 
-                if (result.Error != null) {
+                if (!string.IsNullOrEmpty(result.Error)) {
                  
                     Debug.Log("ShareWithUsers failed");
                 }

@@ -39,10 +39,11 @@ public class GUIGameOver : MonoBehaviour {
 			if(result == null){
 				Debug.Log("Upload screenshot to Facebook failed");
 				Debug.Log(result);
+				uploading = false;
 				return;
 			}
 	
-			if(result.Error != null){
+			if(!string.IsNullOrEmpty(result.Error)){
 				Debug.Log("Upload screenshot to Facebook failed");
 				Debug.Log(result.Error);
 			}else if(result.Cancelled){

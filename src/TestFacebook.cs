@@ -59,8 +59,10 @@ public class TestFacebook : MonoBehaviour {
 
 			AddInfo( "Permission:");
 			// Each permission is appended below the login status set above.
-			foreach (string perm in result.AccessToken.Permissions) {
-				AddInfo( perm);
+			if (result.AccessToken != null) {
+				foreach (string perm in result.AccessToken.Permissions) {
+					AddInfo( perm);
+				}
 			}
 		}
 		else {
@@ -136,7 +138,7 @@ public class TestFacebook : MonoBehaviour {
 				return;
 			}
 
-			if (result.Error != null) {
+			if (!string.IsNullOrEmpty(result.Error)) {
 				Debug.Log("Upload screenshot to Facebook failed");
 				SetInfo("Upload screenshot to Facebook failed");
 			}

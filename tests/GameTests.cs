@@ -11,8 +11,15 @@ public class GameTests : Play {
 		GameManager.instance.StarInstance.transform.position = new Vector3(100, 100, 0);
 	}
 
+	/// Taps the ball off its centre. Before the tap is read, the ball moves by the frame's fixed step, if any:
+	/// the tap aims half a step ahead.
+	static void TapBall(float dx, float dy) {
+		Vector2 ahead = Find<Rigidbody2D>("FootBall(Clone)").velocity * (Time.fixedDeltaTime / 2);
+		Tap(Ball.position.x + ahead.x + dx, Ball.position.y + ahead.y + dy);
+	}
+
 	static void KickBelow() {
-		Tap(Ball.position.x, Ball.position.y - 0.3f);
+		TapBall(0, -0.25f);
 	}
 
 	[Fact]
@@ -36,12 +43,12 @@ public class GameTests : Play {
 	public void TapsKickTheBallAndScore() {
 		Kickoff();
 		Wait(0.3f);
-		Tap(Ball.position.x + 0.2f, Ball.position.y - 0.3f);
+		TapBall(0.1f, -0.25f);
 		Rigidbody2D body = Find<Rigidbody2D>("FootBall(Clone)");
 		Assert.InRange(body.velocity.y, 18, 19);
 		Assert.True(body.velocity.x < 0);
 		Assert.Equal("1", Text("txtScore"));
-		Tap(Ball.position.x - 0.2f, Ball.position.y + 0.3f);
+		TapBall(-0.2f, 0.25f);
 		Assert.Equal(3f, body.velocity.x);
 		Assert.Equal(-500f, body.angularVelocity);
 		Assert.Equal("2", Text("txtScore"));
@@ -50,6 +57,12 @@ public class GameTests : Play {
 		Assert.True(Ball.position.x < 3);
 		Assert.True(body.velocity.x < 0);
 		Assert.Equal(kicks + 1, Count("Sound: kick"));
+		// Taps 13 frames apart fall on every frame of the 6 in which 5 fixed steps run: each counts once.
+		for (int i = 3; i < 9; i++) {
+			KickBelow();
+			Assert.Equal(i.ToString(), Text("txtScore"));
+			Engine.Run(12 * Engine.step);
+		}
 	}
 
 	[Fact]
