@@ -61,7 +61,7 @@ public class GameTests : Play {
 		for (int i = 3; i < 9; i++) {
 			KickBelow();
 			Assert.Equal(i.ToString(), Text("txtScore"));
-			Engine.Run(12 * Engine.step);
+			Wait(12 * Engine.step);
 		}
 	}
 
