@@ -98,6 +98,6 @@ public class GameManager : MonoBehaviour {
 	public void GenStar(){
 		float x = Random.Range(-5,6) * 0.53f;
 		float y = Random.Range(-6,7) * 0.62f;
-		StarInstance = (GameObject)Instantiate(StarPrefab,new Vector3(x,y,0),Quaternion.identity);
+		StarInstance = Instantiate(StarPrefab,new Vector3(x,y,0),Quaternion.identity);
 	}
 }
