@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class Avatar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		Tween t = transform.DORotate(new Vector3(0,0,180),3,RotateMode.Fast)
+		transform.DORotate(new Vector3(0,0,180),3,RotateMode.Fast)
 		.SetLoops(-1,LoopType.Incremental)
 		.SetEase(Ease.Linear);
 	}

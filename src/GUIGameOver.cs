@@ -11,7 +11,7 @@ public class GUIGameOver : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Tween t = btPlay.transform.DORotate(new Vector3(0,0,180),3,RotateMode.Fast)
+		btPlay.transform.DORotate(new Vector3(0,0,180),3,RotateMode.Fast)
 		.SetLoops(-1,LoopType.Incremental)
 		.SetEase(Ease.Linear);
 	}

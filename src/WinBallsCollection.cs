@@ -115,7 +115,7 @@ public class WinBallsCollection : MonoBehaviour
 		for(int i = 0; i< avatarImages.Count;i++){
 			Transform c = avatarImages[i].transform;
 			 c.rotation = Quaternion.identity;
-			Tweener t = c.DORotate(new Vector3(0,0,180),5,RotateMode.Fast)
+			c.DORotate(new Vector3(0,0,180),5,RotateMode.Fast)
 			.SetLoops(-1,LoopType.Incremental)
 			.SetEase(Ease.Linear);
 		}
